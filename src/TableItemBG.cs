@@ -1,0 +1,22 @@
+using UnityEngine;
+
+//IT: Esto está en las casillas de la Tabla (es el background)
+public class TableItemBG : ScrollerDelegate {
+	
+	public TableItem tableItem;
+	
+	
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	
+	public override void OnMouseClicked() {
+		tableItem.OnPress();
+	}
+}
