@@ -33,7 +33,7 @@ public class GUI_Pause_Button : MonoBehaviour {
 			Time.timeScale = 1f;
 			// Set before loading so the next scene can see it and open in the garage.
 			Preferences.shouldStartInGarage = true;
-			Application.LoadLevel("LoadingScene");
+			Application.LoadLevel("MMLoadingScene");
 		}
 		
 		if (gameObject == mainMenuButton) {

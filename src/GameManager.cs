@@ -260,5 +260,6 @@ public class GameManager : MonoBehaviour {
 		}
 
 		car.GetComponent<PlayerCar>().ChangeState(state);
+		gui_shoot.GetComponent<Guns>().ChangeState(state);
 	}
 }

@@ -16,6 +16,10 @@ public class GarageController : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {	
+		if (Preferences.shouldStartInGarage) {
+			Preferences.shouldStartInGarage = false;
+			Activate();
+		}
 	}
 	
 	// Update is called once per frame

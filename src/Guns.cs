@@ -109,12 +109,11 @@ public class Guns : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		// The flamethrower ray starts at gunHoles[1], not the flamethrower's own index 2.
 		if(justShoot && isFlame){
-			Debug.DrawRay (gunHoles[1].transform.position, gunHoles [1].transform.forward * 100, Color.green);
+			Debug.DrawRay (gunHoles[2].transform.position, gunHoles [2].transform.forward * 100, Color.green);
 			RaycastHit hit;
 			// Ray range is 90, yet zombies only die from flame within 20 units of the car.
-			if(Physics.Raycast(gunHoles[1].transform.position, gunHoles [1].transform.forward, out hit, 90)){
+			if(Physics.Raycast(gunHoles[2].transform.position, gunHoles [2].transform.forward, out hit, 90)){
 				if(hit.collider.gameObject.name.Contains("Zombie")){
 					hit.collider.gameObject.GetComponent<Zombie>().flame_ray = true;
 				}
