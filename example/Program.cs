@@ -8,7 +8,7 @@ using Object = UnityEngine.Object;
 
 public static class Example
 {
-	const string Usage = "commands: scene NAME | frames N | tap NAME | drag NAME PIXELS | key NAME FRAMES | tilt X | speed Z | hit A B | leave A B | show | get NAME | quit";
+	const string Usage = "commands: scene NAME | frames N | tap NAME | drag NAME PIXELS | key NAME[+NAME] FRAMES | tilt X | speed Z | hit A B | leave A B | show | get NAME | quit";
 
 	static void Main()
 	{
@@ -53,24 +53,30 @@ public static class Example
 
 	public static void Frames(int count)
 	{
-		for (int i = 0; i < count; i++) Host.Frame();
+		for (int i = 0; i < count; i++) Step();
 	}
 
-	/// <summary>An object by name (or path "Parent/Child"), else the active TextMesh showing that text.</summary>
+	/// <summary>An object by name (or path "Parent/Child"), else the active TextMesh showing that text, on screen first.</summary>
 	public static GameObject Find(string name)
 	{
 		string[] path = name.Split('/');
 		GameObject root = Host.Objects.Where(g => g.name == path[0]).OrderBy(g => !g.activeInHierarchy).FirstOrDefault();
 		if (root != null && path.Length > 1) { Transform t = root.transform.Find(string.Join("/", path.Skip(1))); root = t != null ? t.gameObject : null; }
-		if (root == null) root = Object.FindObjectsOfType(typeof(TextMesh)).Cast<TextMesh>().Where(t => t.text == name).Select(t => t.gameObject).FirstOrDefault();
+		if (root == null) root = Object.FindObjectsOfType(typeof(TextMesh)).Cast<TextMesh>().Where(t => t.text == name).Select(t => t.gameObject).OrderBy(g => !OnScreen(g)).FirstOrDefault();
 		if (root == null) throw new ArgumentException("no object " + name);
 		return root;
+	}
+
+	static bool OnScreen(GameObject g)
+	{
+		Vector3 p = Camera.main.WorldToScreenPoint(g.transform.position);
+		return p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height;
 	}
 
 	static void Touch(TouchPhase phase, Vector3 at, Vector3 delta)
 	{
 		Input.touches = new[] { new Touch { fingerId = 0, phase = phase, position = at, deltaPosition = delta } };
-		Host.Frame();
+		Step();
 	}
 
 	/// <summary>A finger down and up on the object, where Camera.main shows it.</summary>
@@ -82,22 +88,32 @@ public static class Example
 		Input.touches = new Touch[0];
 	}
 
-	/// <summary>A finger down on the object, moved up and right by pixels over five frames, then lifted.</summary>
+	/// <summary>A finger down on the object, moved up and right by pixels over five frames, lifted in a sixth.</summary>
 	public static void Drag(string name, float pixels)
 	{
-		Vector3 at = Camera.main.WorldToScreenPoint(Find(name).transform.position), step = new Vector3(pixels / 5, pixels / 5, 0);
+		Vector3 at = Camera.main.WorldToScreenPoint(Find(name).transform.position), step = new Vector3(pixels / 6, pixels / 6, 0);
 		Touch(TouchPhase.Began, at, Vector3.zero);
 		for (int i = 0; i < 5; i++) { at += step; Touch(TouchPhase.Moved, at, step); }
-		Touch(TouchPhase.Ended, at, Vector3.zero);
+		Touch(TouchPhase.Ended, at + step, step);
 		Input.touches = new Touch[0];
 	}
 
-	public static void Key(string name, int frames)
+	/// <summary>Holds the keys (names joined by '+') for the frames; they are let go at the next frame.</summary>
+	public static void Key(string names, int frames)
 	{
-		KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), name, true);
-		Host.SetKey(key, true);
-		Frames(frames);
-		Host.SetKey(key, false);
+		if (heldKeys.Length > 0) Step();
+		heldKeys = names.Split('+').Select(n => (KeyCode)Enum.Parse(typeof(KeyCode), n, true)).ToArray();
+		foreach (KeyCode key in heldKeys) Host.SetKey(key, true);
+		for (int i = 0; i < frames; i++) Host.Frame();
+	}
+
+	static KeyCode[] heldKeys = new KeyCode[0];
+
+	/// <summary>One frame, after letting go of the keys that were held.</summary>
+	static void Step()
+	{
+		foreach (KeyCode key in heldKeys) Host.SetKey(key, false);
+		heldKeys = new KeyCode[0];
 		Host.Frame();
 	}
 
@@ -150,7 +166,7 @@ public static class Example
 	{
 		GameObject g = Find(name);
 		StringBuilder s = new StringBuilder();
-		s.AppendFormat("{0}: position {1} rotation {2} active {3}\n", g.name, g.transform.position, g.transform.eulerAngles, g.activeInHierarchy);
+		s.AppendFormat("{0}: position {1} rotation {2} scale {3} active {4}\n", g.name, g.transform.position, g.transform.eulerAngles, g.transform.localScale, g.activeInHierarchy);
 		foreach (Component c in g.GetComponents(typeof(Component)))
 		{
 			bool described = c.GetType().GetMethod("ToString").DeclaringType != typeof(Object);

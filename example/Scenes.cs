@@ -81,7 +81,11 @@ public static class Scenes
 			Host.prefabs[bullet] = Host.Prefab(g);
 		}
 		foreach (string part in new[] { "LevelPart1", "LevelPart2" })
-			Make("insPoint", Prefab(part), 0, 0, 100);
+		{
+			GameObject g = Make(part);
+			Make("insPoint", g, 0, 0, 100);
+			Host.Prefab(g);
+		}
 
 		Material transparent = new Material { name = "transparent" }, highlight = new Material { name = "highlight" };
 		GameObject shopCell = Make("ShopCell");
@@ -190,7 +194,7 @@ public static class Scenes
 	/// <summary>The run: the car, its guns, the camera with the HUD, the game manager, zombies, hordes and obstacles.</summary>
 	static void MainScene()
 	{
-		GameObject car = Make("PlayerCar", null, 0, 0, 0, 2, 1.5f, 4, typeof(BoxCollider), typeof(Rigidbody));
+		GameObject car = Make("PlayerCar", null, 0, 0, 0, 1, 1, 1, typeof(BoxCollider), typeof(Rigidbody));
 		GameObject main = Make("Main Camera", null, 0, 5, -16, 1, 1, 1, typeof(Camera), typeof(CameraScript));
 		main.tag = "MainCamera";
 		GameObject manager = Make("Game Manager");
@@ -414,7 +418,7 @@ public static class Scenes
 		camera.tag = "MainCamera";
 		camera.AddComponent<ControlCamara>().personaje = melisa.transform;
 
-		GameObject car = Make("CarV2", null, 20, 0, 0, 2, 1.5f, 4, typeof(Rigidbody));
+		GameObject car = Make("CarV2", null, 20, 0, 0, 1, 1, 1, typeof(Rigidbody));
 		PlayerCar_v2 keyboardCar = car.AddComponent<PlayerCar_v2>();
 		keyboardCar.FrontLeftWheel = Wheel("FrontLeftWheel", car, -0.5f, 0.4f);
 		keyboardCar.FrontRightWheel = Wheel("FrontRightWheel", car, 0.5f, 0.4f);

@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 
 namespace UnityEngine
 {
@@ -29,6 +28,8 @@ namespace UnityEngine
 		/// <summary>Builds the named scene's objects; set by the host program.</summary>
 		public static Action<string> BuildScene;
 		public static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
+		/// <summary>Every exception a script threw; the engine logs them and goes on.</summary>
+		public static readonly List<Exception> errors = new List<Exception>();
 		/// <summary>Every sound played, as "source: clip", until the host clears it.</summary>
 		public static readonly List<string> played = new List<string>();
 
@@ -36,7 +37,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject g in objects.ToList()) Remove(g);
-			objects.Clear(); invokes.Clear(); coroutines.Clear(); destroyQueue.Clear(); prefabs.Clear(); played.Clear();
+			objects.Clear(); invokes.Clear(); coroutines.Clear(); destroyQueue.Clear(); prefabs.Clear(); played.Clear(); errors.Clear();
 			pendingLevel = null;
 			Application.loadedLevelName = "";
 			Time.time = Time.deltaTime = Time.smoothDeltaTime = 0;
@@ -180,7 +181,12 @@ namespace UnityEngine
 				IEnumerator routine = m.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { value }) as IEnumerator;
 				if (routine != null) b.StartCoroutine(routine);
 			}
-			catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+			catch (TargetInvocationException e)
+			{
+				// As the engine does, the exception is logged and the other scripts go on.
+				errors.Add(e.InnerException);
+				Debug.Log("Exception in " + b.GetType().Name + "." + name + ": " + e.InnerException.Message + "\n" + e.InnerException.StackTrace.Split('\n')[0]);
+			}
 			return true;
 		}
 
