@@ -56,11 +56,11 @@ public static class Example
 		for (int i = 0; i < count; i++) Step();
 	}
 
-	/// <summary>An object by name (or path "Parent/Child"), else the active TextMesh showing that text, on screen first.</summary>
+	/// <summary>An object by name (or path "Parent/Child"), else the TextMesh showing that text; active and on-screen ones first.</summary>
 	public static GameObject Find(string name)
 	{
 		string[] path = name.Split('/');
-		GameObject root = Host.Objects.Where(g => g.name == path[0]).OrderBy(g => !g.activeInHierarchy).FirstOrDefault();
+		GameObject root = Host.Objects.Where(g => g.name == path[0]).OrderBy(g => !g.activeInHierarchy).ThenBy(g => !OnScreen(g)).FirstOrDefault();
 		if (root != null && path.Length > 1) { Transform t = root.transform.Find(string.Join("/", path.Skip(1))); root = t != null ? t.gameObject : null; }
 		if (root == null) root = Object.FindObjectsOfType(typeof(TextMesh)).Cast<TextMesh>().Where(t => t.text == name).Select(t => t.gameObject).OrderBy(g => !OnScreen(g)).FirstOrDefault();
 		if (root == null) throw new ArgumentException("no object " + name);
@@ -69,6 +69,7 @@ public static class Example
 
 	static bool OnScreen(GameObject g)
 	{
+		if (Camera.main == null) return false;
 		Vector3 p = Camera.main.WorldToScreenPoint(g.transform.position);
 		return p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height;
 	}
