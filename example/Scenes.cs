@@ -284,7 +284,7 @@ public static class Scenes
 		shoot.AddComponent<Shoot>().car = car;
 		gm.gui_special = shoot;
 
-		// The HUD, on the camera.
+		// The camera follows the car and plays the opening; the HUD rides on it.
 		CameraFollow follow = main.AddComponent<CameraFollow>();
 		follow.carro = car;
 		follow.camH = 5;
@@ -353,7 +353,6 @@ public static class Scenes
 		gm.zombieFlaco = Zombie("ZombieFlaco", 1.5f, 60);
 		gm.zombieGordo = Zombie("ZombieGordo", -3, 90);
 		gm.zombieNormal = Zombie("ZombieNormal", 3, 120);
-		gm.zombies = gm.zombieNormal;
 		TriggerZone("Boost", null);
 		foreach (string name in new[] { "Container", "Trash" })
 		{

@@ -9,7 +9,6 @@ public class Previewer : MonoBehaviour {
 	public Collider hitArea;
 	public bool ShouldAutoRotate = true;
 	public TextMesh textPreview;
-	public float rotationSpeed = 30f;
 
 	private GameObject previewObject;
 
@@ -18,7 +17,7 @@ public class Previewer : MonoBehaviour {
 			return;
 		}
 		if (ShouldAutoRotate) {
-			previewObject.transform.Rotate(0, rotationSpeed * Time.deltaTime, 0);
+			previewObject.transform.Rotate(0, 30f * Time.deltaTime, 0);
 		}
 		foreach (Touch touch in Input.touches) {
 			RaycastHit hit;

@@ -111,7 +111,7 @@ namespace UnityEngine
 			foreach (Coroutine c in coroutines.ToList())
 			{
 				if (c.owner == null || !c.owner.gameObject.activeInHierarchy) coroutines.Remove(c);
-				else if (frameCount >= c.wakeFrame && Time.time >= c.wakeTime && (c.waitFor == null || c.waitFor.done)) Step(c);
+				else if (frameCount >= c.wakeFrame && Time.time >= c.wakeTime) Step(c);
 			}
 			Each(behaviours, "LateUpdate");
 			foreach (KeyValuePair<Object, float> d in destroyQueue.ToList())
@@ -192,11 +192,10 @@ namespace UnityEngine
 
 		internal static void Step(Coroutine c)
 		{
-			if (!c.routine.MoveNext()) { c.done = true; coroutines.Remove(c); return; }
+			if (!c.routine.MoveNext()) { coroutines.Remove(c); return; }
 			object y = c.routine.Current;
 			c.wakeFrame = frameCount + 1;
 			c.wakeTime = y is WaitForSeconds ? Time.time + ((WaitForSeconds)y).seconds : 0;
-			c.waitFor = y as Coroutine;
 		}
 
 		/// <summary>Copies the object with its children and components; references into the copied tree point at the copies.</summary>

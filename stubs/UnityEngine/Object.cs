@@ -28,19 +28,14 @@ namespace UnityEngine
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
-		public static Object Instantiate(Object original)
-		{
-			GameObject source = original as GameObject ?? ((Component)original).gameObject;
-			GameObject copy = Host.Copy(source);
-			return original is GameObject ? copy : copy.GetComponent(original.GetType());
-		}
+		/// <summary>A copy of the object with its children and components, named "NAME(Clone)".</summary>
+		public static Object Instantiate(Object original) { return Host.Copy((GameObject)original); }
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			Object copy = Instantiate(original);
-			Transform t = copy is GameObject ? ((GameObject)copy).transform : ((Component)copy).transform;
-			t.position = position;
-			t.rotation = rotation;
+			GameObject copy = Host.Copy((GameObject)original);
+			copy.transform.position = position;
+			copy.transform.rotation = rotation;
 			return copy;
 		}
 
@@ -211,8 +206,6 @@ namespace UnityEngine
 		internal IEnumerator routine;
 		internal float wakeTime;
 		internal int wakeFrame;
-		internal Coroutine waitFor;
-		internal bool done;
 	}
 
 	[AttributeUsage(AttributeTargets.Class)]
