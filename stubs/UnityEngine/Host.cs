@@ -42,7 +42,7 @@ namespace UnityEngine
 			Application.loadedLevelName = "";
 			Time.time = Time.deltaTime = Time.smoothDeltaTime = 0;
 			Time.timeScale = 1;
-			Input.held.Clear(); Input.down.Clear(); Input.up.Clear(); Input.axes.Clear(); heldLastFrame.Clear();
+			Input.held.Clear(); Input.down.Clear(); Input.up.Clear(); heldLastFrame.Clear();
 			Input.touches = new Touch[0];
 			Input.acceleration = Vector3.zero;
 			AudioListener.volume = 1;
@@ -62,8 +62,6 @@ namespace UnityEngine
 		{
 			if (down) Input.held.Add(key); else Input.held.Remove(key);
 		}
-
-		public static void SetAxis(string axisName, float value) { Input.axes[axisName] = value; }
 
 		/// <summary>Clears the scene and builds the named one, then wakes its active objects.</summary>
 		public static void Load(string level)

@@ -39,7 +39,6 @@ namespace UnityEngine
 	public static class Input
 	{
 		internal static HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
-		internal static Dictionary<string, float> axes = new Dictionary<string, float>();
 		public static Touch[] touches = new Touch[0];
 		public static Vector3 acceleration;
 
@@ -50,13 +49,12 @@ namespace UnityEngine
 		public static bool GetKeyDown(string name) { return GetKeyDown(Key(name)); }
 		public static bool GetButton(string buttonName) { return buttonName == "Jump" && GetKey(KeyCode.Space); }
 
-		/// <summary>Vertical is W and S, Horizontal D and A; other axes (the mouse) as the host set them.</summary>
+		/// <summary>Vertical is W and S, Horizontal D and A; the mouse axes stay at rest.</summary>
 		public static float GetAxisRaw(string axisName)
 		{
 			if (axisName == "Vertical") return (GetKey(KeyCode.W) ? 1 : 0) - (GetKey(KeyCode.S) ? 1 : 0);
 			if (axisName == "Horizontal") return (GetKey(KeyCode.D) ? 1 : 0) - (GetKey(KeyCode.A) ? 1 : 0);
-			float value;
-			return axes.TryGetValue(axisName, out value) ? value : 0;
+			return 0;
 		}
 		public static float GetAxis(string axisName) { return GetAxisRaw(axisName); }
 	}
