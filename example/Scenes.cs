@@ -306,7 +306,7 @@ public static class Scenes
 		GameObject[] numbers = new GameObject[3];
 		for (int i = 0; i < 3; i++)
 		{
-			numbers[i] = Text("Gadget_Number_" + (i + 1), "0", main, -7 + 2 * i, -2.5f, 5).gameObject;
+			numbers[i] = Text("Gadget_Number_" + (i + 1), i == 1 ? "" + gm.turnaroundCount : "0", main, -7 + 2 * i, -2.5f, 5).gameObject;
 			GUI_Car gadget = Button("Gadget_" + (i + 1), main, -7 + 2 * i, -3.5f, 5).AddComponent<GUI_Car>();
 			gadget.car = car;
 			gadget.gadget_number = i + 1;

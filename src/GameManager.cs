@@ -184,9 +184,9 @@ public class GameManager : MonoBehaviour {
 			car.GetComponent<PlayerCar>().gadget_explode = true;
 			// These set the flag on the three zombie objects referenced here only, not on every
 			// zombie in the scene.
-			zombieFlaco.GetComponent<Zombie> ().gadget_explode = true;
-			zombieGordo.GetComponent<Zombie> ().gadget_explode = true;
-			zombieNormal.GetComponent<Zombie> ().gadget_explode = true;
+			if (zombieFlaco) zombieFlaco.GetComponent<Zombie> ().gadget_explode = true;
+			if (zombieGordo) zombieGordo.GetComponent<Zombie> ().gadget_explode = true;
+			if (zombieNormal) zombieNormal.GetComponent<Zombie> ().gadget_explode = true;
 
 			// Explode lasts 6 seconds; zombies within 10 units of it die while the flag is set.
 			Invoke("DeactivateExplode", 6f);
@@ -218,9 +218,9 @@ public class GameManager : MonoBehaviour {
 		explodeActive = false;
 		
 		car.GetComponent<PlayerCar>().gadget_explode = false;
-		zombieFlaco.GetComponent<Zombie> ().gadget_explode = false;
-		zombieGordo.GetComponent<Zombie> ().gadget_explode = false;
-		zombieNormal.GetComponent<Zombie> ().gadget_explode = false;
+		if (zombieFlaco) zombieFlaco.GetComponent<Zombie> ().gadget_explode = false;
+		if (zombieGordo) zombieGordo.GetComponent<Zombie> ().gadget_explode = false;
+		if (zombieNormal) zombieNormal.GetComponent<Zombie> ().gadget_explode = false;
 	}
 	
 	public void DeactivateTurnaround()

@@ -42,6 +42,7 @@ public class RunTests
 		Assert.Same(Play.Obj("ShieldVan"), Car.shield);
 		Assert.Equal(new Vector3(0, 1.1f, 0.6f), Play.Obj("Taxi_Armas").transform.localPosition);
 		Assert.Equal(new[] { "2" }, Play.Texts("Gadget_Number_1"));
+		Assert.Equal(new[] { "3" }, Play.Texts("Gadget_Number_2"));
 		Assert.Equal(new[] { "1" }, Play.Texts("Gadget_Number_3"));
 		Assert.True(Play.Obj("Gun_FireBall").activeSelf);
 		Assert.False(Play.Obj("Gun_Gatling").activeSelf);
@@ -204,9 +205,12 @@ public class RunTests
 	}
 
 	[Fact]
-	public void GadgetsWorkOneAtATimeCountDownChargeTheInventoryAndEnd()
+	public void GadgetsWorkOneAtATimeCountDownChargeTheInventoryAndEndEvenAfterANamedZombieDied()
 	{
 		Play.Run(explode: 2, shield: 1);
+		ZombieAt("ZombieFlaco").laser_beam = true;
+		Example.Frames(2);
+		Assert.Equal(0, Count("ZombieFlaco"));
 		Example.Tap("Gadget_1");
 		Assert.True(Manager.explodeActive);
 		Assert.Equal(new[] { "1" }, Play.Texts("Gadget_Number_1"));
