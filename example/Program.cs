@@ -20,6 +20,7 @@ public static class Example
 			try { Run(line); }
 			catch (Exception e) { Console.WriteLine("error: " + e.Message); }
 		}
+		PlayerPrefs.Save(); // the engine writes the settings when the game quits
 	}
 
 	/// <summary>Loads the scene; a fresh start also forgets every saved setting, as on a new phone.</summary>
