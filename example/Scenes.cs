@@ -364,6 +364,7 @@ public static class Scenes
 		TriggerZone("T_Rampa", null);
 		TriggerZone("Freeze", null);
 		Make("Pared", null, 10, 0, 400, 1, 5, 50, typeof(BoxCollider));
+		Make("BuildingCollider", Make("Building", null, -10, 0, 200), 0, 0, 0, 4, 10, 4, typeof(BoxCollider));
 	}
 
 	static WheelCollider Wheel(string name, GameObject car, float x, float z)

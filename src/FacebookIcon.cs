@@ -30,9 +30,11 @@ public class FacebookIcon : MonoBehaviour
 	
 	void OnTouchUpAsButton ()
 	{
-		// The handlers are added on each touch until authorized, so repeated touches before that
-		// add them more than once.
+		// The handlers are taken off before they are added, so repeated touches before authorizing
+		// add them once.
 		if (!authorized) {
+			Facebook.instance.OnCallBack -= this.onCallback;
+			Facebook.instance.OnOauthCallBack -= this.onOauthCallback;
 			Facebook.instance.OnCallBack += this.onCallback;
 			Facebook.instance.OnOauthCallBack += this.onOauthCallback;
 			Facebook.instance.appKey = "YOUR_FACEBOOK_APP_ID";
@@ -43,6 +45,12 @@ public class FacebookIcon : MonoBehaviour
 		{
 			onOauthCallback();
 		}
+	}
+	
+	void OnDestroy ()
+	{
+		Facebook.instance.OnCallBack -= this.onCallback;
+		Facebook.instance.OnOauthCallBack -= this.onOauthCallback;
 	}
 	
 	void onCallback (UniShare.ResponseResult res)

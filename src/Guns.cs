@@ -182,31 +182,31 @@ public class Guns : MonoBehaviour {
 			sound.audio.PlayOneShot (shot [0], .35f);
 			// Seven bullets 0.05 s apart, about 0.35 s a burst; there is no justShoot lock, so
 			// clicks can overlap bursts.
-			bulletCar = (GameObject)Instantiate (bullets [0], gunHoles [0].transform.position, new Quaternion (0, gunHoles [0].transform.rotation.y, 0, 1));
+			bulletCar = (GameObject)Instantiate (bullets [0], gunHoles [0].transform.position, Quaternion.Euler (0, gunHoles [0].transform.eulerAngles.y, 0));
 			bulletCar.rigidbody.velocity = gunHoles [0].transform.forward * 200;
 
 			yield return new WaitForSeconds (.05f);
-			bulletCar = (GameObject)Instantiate (bullets [0], gunHoles [0].transform.position, new Quaternion (0, gunHoles [0].transform.rotation.y, 0, 1));
+			bulletCar = (GameObject)Instantiate (bullets [0], gunHoles [0].transform.position, Quaternion.Euler (0, gunHoles [0].transform.eulerAngles.y, 0));
 			bulletCar.rigidbody.velocity = gunHoles [0].transform.forward * 200;
 
 			yield return new WaitForSeconds (.05f);
-			bulletCar = (GameObject)Instantiate (bullets [0], gunHoles [0].transform.position, new Quaternion (0, gunHoles [0].transform.rotation.y, 0, 1));
+			bulletCar = (GameObject)Instantiate (bullets [0], gunHoles [0].transform.position, Quaternion.Euler (0, gunHoles [0].transform.eulerAngles.y, 0));
 			bulletCar.rigidbody.velocity = gunHoles [0].transform.forward * 200;
 			
 			yield return new WaitForSeconds (.05f);
-			bulletCar = (GameObject)Instantiate (bullets [0], gunHoles [0].transform.position, new Quaternion (0, gunHoles [0].transform.rotation.y, 0, 1));
+			bulletCar = (GameObject)Instantiate (bullets [0], gunHoles [0].transform.position, Quaternion.Euler (0, gunHoles [0].transform.eulerAngles.y, 0));
 			bulletCar.rigidbody.velocity = gunHoles [0].transform.forward * 200;
 			
 			yield return new WaitForSeconds (.05f);
-			bulletCar = (GameObject)Instantiate (bullets [0], gunHoles [0].transform.position, new Quaternion (0, gunHoles [0].transform.rotation.y, 0, 1));
+			bulletCar = (GameObject)Instantiate (bullets [0], gunHoles [0].transform.position, Quaternion.Euler (0, gunHoles [0].transform.eulerAngles.y, 0));
 			bulletCar.rigidbody.velocity = gunHoles [0].transform.forward * 200;
 			
 			yield return new WaitForSeconds (.05f);
-			bulletCar = (GameObject)Instantiate (bullets [0], gunHoles [0].transform.position, new Quaternion (0, gunHoles [0].transform.rotation.y, 0, 1));
+			bulletCar = (GameObject)Instantiate (bullets [0], gunHoles [0].transform.position, Quaternion.Euler (0, gunHoles [0].transform.eulerAngles.y, 0));
 			bulletCar.rigidbody.velocity = gunHoles [0].transform.forward * 200;
 			
 			yield return new WaitForSeconds (.05f);
-			bulletCar = (GameObject)Instantiate (bullets [0], gunHoles [0].transform.position, new Quaternion (0, gunHoles [0].transform.rotation.y, 0, 1));
+			bulletCar = (GameObject)Instantiate (bullets [0], gunHoles [0].transform.position, Quaternion.Euler (0, gunHoles [0].transform.eulerAngles.y, 0));
 			bulletCar.rigidbody.velocity = gunHoles [0].transform.forward * 200;
 			
 			yield return new WaitForSeconds (.05f);
@@ -253,13 +253,15 @@ public class Guns : MonoBehaviour {
 
 
 	public IEnumerator ChargePlasmaGun(){
-		// Charging begins a frame later and ignores gameState, so it can charge while paused.
+		// Charging begins a frame later, and like the other weapons not while paused.
+		if (gameState != 0) yield break;
 		yield return new WaitForSeconds (0.01f);
 		guns[3].GetComponentInChildren<ParticleSystem>().enableEmission = true;
 		isPlasma = true;
 	}
 
 	public IEnumerator ShootPlasmaGun(){
+		if (gameState != 0) yield break;
 		isPlasma = false;
 		sound.audio.PlayOneShot (shot [0], .35f);
 		guns[3].GetComponentInChildren<ParticleSystem>().enableEmission = false;

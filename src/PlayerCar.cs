@@ -211,10 +211,9 @@ public class PlayerCar : MonoBehaviour {
 					RestartTimer();
 				}
 			}
-			// Only collisions that are not containers or trash get their parent removed. The name
-			// check must match the parent's name, since the parent is the object that gets
-			// destroyed.
-			if(!collision.collider.gameObject.name.Contains("Container") && !collision.collider.gameObject.name.Contains("Trash")
+			// Only zombies get their parent (the zombie's root) removed; containers, trash, buildings
+			// and the game-over collider stay.
+			if(zombie && !collision.collider.gameObject.name.Contains("Container") && !collision.collider.gameObject.name.Contains("Trash")
 			   && !collision.collider.gameObject.name.Equals("Cont")){
 				StartCoroutine(DestroyZombie(collision));
 			}
@@ -300,6 +299,7 @@ public class PlayerCar : MonoBehaviour {
 				}
 				if(!showingBlood){
 					showingBlood = true;
+					StartCoroutine(ShowBlood());
 				}
 				if(!startTimer){
 					startTimer = true;
@@ -341,9 +341,8 @@ public class PlayerCar : MonoBehaviour {
 
 	IEnumerator HideBloodSplash(){
 		yield return new WaitForSeconds(3f);
-		// The color is reset to fully transparent. Material colors clamp to 1, so the 255s act as
-		// white.
-		damageScreen.renderer.material.color = new Color(255,255,255,0);
+		// The color is reset to fully transparent white, as in Awake.
+		damageScreen.renderer.material.color = new Color(1,1,1,0);
 	}
 
 	IEnumerator WaitContainer(){
@@ -373,6 +372,7 @@ public class PlayerCar : MonoBehaviour {
 		camera.GetComponent<CameraFollow>().camB = 16;
 		GameObject.Find ("ParticleBoost").particleSystem.enableEmission = false;
 		this.steerAngle = 10;
+		this.maxRotation = 10;
 	}
 
 	IEnumerator ShowBlood(){
@@ -401,9 +401,9 @@ public class PlayerCar : MonoBehaviour {
 			// The bullets spawn 0.9 to either side of the weapons and 3 ahead of them. They fly
 			// along the car's heading, unlike the space-key shots, which fly straight forward at
 			// 300.
-			bulletCar = (GameObject)Instantiate(bullet,weapons.position + new Vector3(0.9f,0,3.0f),new Quaternion(0,this.transform.rotation.y,0,1));
+			bulletCar = (GameObject)Instantiate(bullet,weapons.position + new Vector3(0.9f,0,3.0f),Quaternion.Euler(0,this.transform.eulerAngles.y,0));
 			bulletCar.rigidbody.velocity = transform.forward * 200;
-			bulletCar2 = (GameObject)Instantiate(bullet,weapons.position + new Vector3(-0.9f,0,3.0f),new Quaternion(0,this.transform.rotation.y,0,1));
+			bulletCar2 = (GameObject)Instantiate(bullet,weapons.position + new Vector3(-0.9f,0,3.0f),Quaternion.Euler(0,this.transform.eulerAngles.y,0));
 			bulletCar2.rigidbody.velocity = transform.forward * 200;
 		}
 	}

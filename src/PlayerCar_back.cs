@@ -210,8 +210,9 @@ public class PlayerCar_back : MonoBehaviour {
 				StartCoroutine(Wait(collision));
 			}
 
-			// Containers and trash stay in place; anything else hit is destroyed 1.8 s later.
-			if (!collision.collider.gameObject.name.Contains("Container") && !collision.collider.gameObject.name.Contains("Trash"))
+			// Only a zombie hit is destroyed 1.8 s later; containers, trash, buildings and the
+			// game-over collider stay in place.
+			if ((collision.collider.gameObject.name.Contains("Zombie") || collision.collider.gameObject.name.Contains("ZOMBIE")) && !collision.collider.gameObject.name.Contains("Container") && !collision.collider.gameObject.name.Contains("Trash"))
 			{
 				StartCoroutine(DestroyZombie(collision));
 			}
@@ -228,15 +229,15 @@ public class PlayerCar_back : MonoBehaviour {
 			slowedDown = false;
 			slowSpeed = 35f;
 			camera.GetComponent<CameraFollow>().camB = 16f;
-			// Undoes the 0.5 horde advance only once, however many hits stacked.
-			horda.transform.position += new Vector3(0, 0f , -0.5f);
 		}
+		// Each hit's own timer undoes that hit's 0.5 horde advance.
+		horda.transform.position += new Vector3(0, 0f , -0.5f);
 	}
 	
 	IEnumerator HideBloodSplash()
 	{
 		yield return new WaitForSeconds(3f);
-		damageScreen.renderer.material.color = new Color (255f,255f,255f,0f);
+		damageScreen.renderer.material.color = new Color (1f,1f,1f,0f);
 	}
 	
 	IEnumerator WaitContainer()
@@ -249,8 +250,8 @@ public class PlayerCar_back : MonoBehaviour {
 			slowedDown = false;
 			slowSpeed = 35f;
 			camera.GetComponent<CameraFollow>().camB = 16f;
-			horda.transform.position += new Vector3(0, 0f , -0.5f);
 		}
+		horda.transform.position += new Vector3(0, 0f , -0.5f);
 	}
 	
 	IEnumerator DestroyZombie(Collision collision)
@@ -316,8 +317,8 @@ public class PlayerCar_back : MonoBehaviour {
 		isBoosted = false;
 		camera.GetComponent<CameraFollow>().camB = 16f;
 		GameObject.Find("ParticleBoost").particleSystem.enableEmission = false;
-		// The boost sets maxRotation to 5, and this does not set it back.
 		steerAngle = 10;
+		maxRotation = 10;
 	}
 	
 	IEnumerator ShowBlood() {

@@ -74,6 +74,7 @@ public class Scroller : MonoBehaviour {
 				
 				
 				isScrolling = true;
+				scrollable.isCurrentlyScrolling = true;
 				scrollable.Scroll(0);
 				scrollable.setCurrentScroller(this);
 			} 

@@ -214,9 +214,9 @@ public class SistemaMovimientosB : MonoBehaviour {
         //si se le da dos veces a la w, el usuario esta corriendo
         if (Input.GetKeyDown(KeyCode.W))
         {
-            // A second W press within 0.5 s of the last one starts running, but not while the stop
-            // window is open.
-            if ((timerCorrer + 0.500) >= Time.time && empezarCorrer == false)
+            // A second W press within 0.5 s of the last one starts running, and a press while the
+            // stop window is open keeps running.
+            if ((timerCorrer + 0.500) >= Time.time || empezarCorrer == true)
             {
                 corriendo = true;
                 empezarCorrer = false;
@@ -469,9 +469,10 @@ public class SistemaMovimientosB : MonoBehaviour {
                  break;
             case (int)estados.entrarPaca:
                 melisa.animation.CrossFade("EntrarPaca");
-                // Sets crouch after the length of the default clip, which may not be the vent
+                // Sets crouch once, after the length of the default clip, which may not be the vent
                 // clip.
-                Invoke("EnPaca", melisa.animation.clip.length);
+                if (!IsInvoking("EnPaca"))
+                    Invoke("EnPaca", melisa.animation.clip.length);
                  break;
             case (int)estados.triste:
                 melisa.animation.CrossFade("Triste");

@@ -55,6 +55,10 @@ public class TablaShop : MonoBehaviour {
 		StoreKitController.purchaseComplete += new StoreKitController.PurchaseCompleteEventHandler(refreshMoney);
 	}
 	
+	void OnDestroy() {
+		StoreKitController.purchaseComplete -= new StoreKitController.PurchaseCompleteEventHandler(refreshMoney);
+	}
+	
 	void refreshMoney() {
 		moneyTextMesh.text = string.Empty + inventory.GetMoney();
 	}

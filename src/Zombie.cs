@@ -125,9 +125,8 @@ public class Zombie : MonoBehaviour
 	void OnCollisionEnter (Collision collision)
 	{       
 
-		// Contains matches every name holding Bullet, so plasma, rail and fireball hits also take
-		// these 5 first.
-		if (collision.collider.gameObject.name.Contains ("Bullet")) {
+		// Plain bullets take 5; plasma, rail and fireball bullets (named Bullet_...) take their own.
+		if (collision.collider.gameObject.name.Contains ("Bullet") && !collision.collider.gameObject.name.Contains ("Bullet_")) {
 			print ("Le dio!!!");
 			health -= 5; 
 			

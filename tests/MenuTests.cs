@@ -156,6 +156,7 @@ public class MenuTests
 	public void CoinRowsBuyOrSpendCoinsAndEveryFiftyFirstTapOnTheLogoPays()
 	{
 		Play.Menu();
+		Host.Load("MainMenuScene");
 		Example.Tap("ShopButton");
 		Example.Tap("Coins100");
 		Assert.Equal("1000", Play.Get<TextMesh>("Money").text);

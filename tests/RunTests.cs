@@ -177,7 +177,7 @@ public class RunTests
 		float before = zombie.transform.position.z;
 		Example.Frames(5);
 		Assert.True(zombie.transform.position.z < before);
-		int[] health = { 95, 82, 67, 47 };
+		int[] health = { 95, 87, 77, 62 };
 		string[] bullets = { "Bullet", "Bullet_Fireball", "Bullet_Plasma", "Bullet_Rail" };
 		for (int i = 0; i < 4; i++)
 		{
@@ -252,9 +252,11 @@ public class RunTests
 		Example.Frames(20);
 		Assert.True(Play.Get<CameraFollow>("Main Camera").camB < 16);
 
+		Example.Frames(40);
 		ZombieAt("ZombieFlaco").laser_beam = true;
 		Example.Speed(20);
 		Hit("PlayerCar", "T_Cont");
+		Assert.True(Play.Obj("ScreenBlood").renderer.enabled);
 		Assert.Equal(700000 * Time.fixedDeltaTime, Play.Obj("ContainerBody").rigidbody.velocity.z, 1);
 		Assert.True(Manager.gameOver);
 		Assert.Equal(1, Count("Explosion(Clone)"));
@@ -291,6 +293,7 @@ public class RunTests
 		Assert.Equal(35f, Car.slowSpeed);
 		Example.Frames(200);
 		Assert.False(Play.Get<ParticleSystem>("ParticleBoost").enableEmission);
+		Assert.Equal(10f, Car.maxRotation);
 
 		Car.gadget_shield = true;
 		Example.Speed(20);
@@ -313,6 +316,9 @@ public class RunTests
 		Hit("PlayerCar", "T_Cont_Kill");
 		Assert.True(Manager.gameOver);
 		Assert.Equal(1, Count("Explosion(Clone)"));
+		Hit("PlayerCar", "BuildingCollider");
+		Example.Frames(100);
+		Assert.Equal(1, Count("Building"));
 	}
 
 	[Fact]

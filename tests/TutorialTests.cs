@@ -20,6 +20,8 @@ public class TutorialTests
 		Example.Key("W", 20);
 		Assert.Equal("Correr", Playing());
 		Assert.True(Vector3.Distance(Play.Obj("Camera").transform.position, Play.Obj("Melisa").transform.position) > Vector3.Distance(camera, Vector3.zero));
+		Example.Key("W", 40);
+		Assert.Equal("Correr", Playing());
 		Example.Frames(40);
 		Example.Key("LeftShift+W", 5);
 		Assert.Equal("CaminarAgachada", Playing());

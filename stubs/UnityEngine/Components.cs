@@ -32,9 +32,13 @@ namespace UnityEngine
 
 	public class TextMesh : Component
 	{
-		public string text = "";
+		string shown = "";
+		/// <summary>As in the engine, setting the text of a destroyed TextMesh throws.</summary>
+		public string text { get { return shown; } set { if (destroyed) throw new MissingReferenceException("The TextMesh " + name + " has been destroyed"); shown = value; } }
 		public override string ToString() { return "TextMesh \"" + text + "\""; }
 	}
+
+	public class MissingReferenceException : Exception { public MissingReferenceException(string message) : base(message) { } }
 
 	public class GUIText : Behaviour
 	{

@@ -141,6 +141,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject part in Tree(g).ToList())
 			{
+				foreach (MonoBehaviour b in part.components.OfType<MonoBehaviour>().Where(b => b.awoken).ToList()) Call(b, "OnDestroy");
 				part.destroyed = true;
 				foreach (Component c in part.components) c.destroyed = true;
 				objects.Remove(part);

@@ -175,6 +175,7 @@ namespace UnityEngine
 
 		/// <summary>Calls the method after t seconds of scaled time.</summary>
 		public void Invoke(string methodName, float time) { Host.invokes.Add(new Host.Invocation { owner = this, method = methodName, due = Time.time + time }); }
+		public bool IsInvoking(string methodName) { return Host.invokes.Any(i => i.owner == this && i.method == methodName); }
 
 		/// <summary>Runs the routine to its first yield now, then on later frames as it asks.</summary>
 		public Coroutine StartCoroutine(IEnumerator routine)
