@@ -41,7 +41,7 @@ public class Scroller : MonoBehaviour {
 		} else {
 			if (isScrolling == true) {
 			
-				float distAvailable = (float)Camera.main.pixelHeight;
+				float distAvailable = Camera.main.pixelHeight;
 				float scrollAmount = foundTouch.deltaPosition.y / distAvailable;
 			
 				scrollable.Scroll(scrollAmount);

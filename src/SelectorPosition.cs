@@ -13,7 +13,7 @@ public class SelectorPosition : MonoBehaviour {
 		
 		Vector3 position = this.transform.position;
 		
-		position.x -= (float)(extra * (double)constante);
+		position.x -= (float)(extra * constante);
 		
 		this.transform.position = position;
 	}

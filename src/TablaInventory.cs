@@ -85,7 +85,7 @@ public class TablaInventory : MonoBehaviour {
 			newTableItem.tablaInventory = this;
 			itemsTabla.Add(newTableItem);
 		}
-		int currentCar = System.Convert.ToInt32(inventory.GetCurrentVehicle());
+		int currentCar = inventory.GetCurrentVehicle();
 		(itemsTabla[currentCar] as TableItemInventory).OnPress();
 	}
 	
@@ -158,7 +158,7 @@ public class TablaInventory : MonoBehaviour {
 	private void disposeTable() {
 		if (itemsTabla != null) {
 			for (int i = 0; i < itemsTabla.Count; i++) {
-				Destroy(((itemsTabla[i] as MonoBehaviour) as MonoBehaviour).gameObject);
+				Destroy((itemsTabla[i] as MonoBehaviour).gameObject);
 			}
 		}
 		itemsTabla = new ArrayList();
@@ -194,7 +194,7 @@ public class TablaInventory : MonoBehaviour {
 		
 		
 		print(inventory.GetCurrentWeapon());
-		if (System.Convert.ToInt32(inventory.GetCurrentWeapon()) != -1) {
+		if (inventory.GetCurrentWeapon() != -1) {
 			prefabName = (armas[System.Convert.ToInt32(inventory.GetOwnedWeapons()[inventory.GetCurrentWeapon()])] as Hashtable)["prefabName"] as string;
 			
 			GameObject newGun = (GameObject) Instantiate(Resources.Load(prefabName));

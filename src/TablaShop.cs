@@ -151,7 +151,7 @@ public class TablaShop : MonoBehaviour {
 	
 	private void disposeTable() {
 		for (int i = 0; i < itemsTabla.Count; i++) {
-			Destroy(((itemsTabla[i] as MonoBehaviour) as MonoBehaviour).gameObject);
+			Destroy((itemsTabla[i] as MonoBehaviour).gameObject);
 		}
 		itemsTabla = new ArrayList();
 	}
