@@ -75,7 +75,6 @@ public class FacebookIcon : MonoBehaviour
 		print ("onOauthCallback:");
 		// Set before sharing so later touches skip authorization.
 		authorized = true;
-		string destination = main + "app_id=" + Facebook.instance.appKey +"&link=" + link +"&picture=" + picture + "&name=" + Uri.EscapeUriString(name) + "&caption=" + Uri.EscapeUriString(caption) + "&description=" + Uri.EscapeUriString(descr) +"&redirect_uri=" + redirect_uri;
 		Facebook.instance.ShareWithImage(string.Empty, name, link, caption, descr, picture);
 	}
 }

@@ -87,8 +87,6 @@ public class PlayerCar : MonoBehaviour {
 
 		// Drag grows with speed, for example 0.1 at 25 units per second and 0.14 at 35.
 		rigidbody.drag = rigidbody.velocity.magnitude / 250;
-		// The computed speed is never used.
-		float speed = ((0.01f + (0.022f / (rigidbody.velocity.magnitude + 1.0f)))*25000.0f);
 		BackLeftWheel.motorTorque = torque/2;
 		BackRightWheel.motorTorque = torque/2;
 		// A boost overrides torque only while the car is not slowed, and the boost also escapes

@@ -93,9 +93,6 @@ public class PlayerCar_back : MonoBehaviour {
 		
 		// Actualización del drag
 		rigidbody.drag = rigidbody.velocity.magnitude / 250;
-		
-		// Actualización de la fuerza de arrastre (ayuda a simular el downforce)
-		float dragMagnitude = (0.01f + (0.022f / (rigidbody.velocity.magnitude + 1))) * 25000;
 
 		// Torque is set again every frame from the current state, so the later blocks override
 		// this base value in order.

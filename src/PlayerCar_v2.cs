@@ -28,9 +28,6 @@ public class PlayerCar_v2 : MonoBehaviour {
 		// Actualización del drag
 		rigidbody.drag = rigidbody.velocity.magnitude / 250;
 		
-		// Actualización de la fuerza de arrastre (ayuda a simular el downforce)
-		float dragMagnitude = (0.01f + (0.022f / (rigidbody.velocity.magnitude + 1))) * 25000;
-		
 		BackLeftWheel.motorTorque = torque * Input.GetAxis("Vertical");
 		BackRightWheel.motorTorque = torque * Input.GetAxis("Vertical");
 		FrontLeftWheel.steerAngle = steerAngle * Input.GetAxis("Horizontal");
