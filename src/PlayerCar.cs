@@ -255,25 +255,25 @@ public class PlayerCar : MonoBehaviour {
 				}
 				print ("Torque");
 				GameObject cont = collider1.gameObject.GetComponent<Container>().container;
-				int aux = 0;
-				int localAxsis = 0;
+				int pushForce = 0;
+				int pushOffset = 0;
 				// Containers get a larger push applied farther off centre than trash does, so they
 				// spin harder out of the car's way.
 				if(collider1.transform.parent.name.Equals("Container")){
-					localAxsis = 7;
-					aux = 700000; 
-					print ("Cont: " + aux);
+					pushOffset = 7;
+					pushForce = 700000; 
+					print ("Cont: " + pushForce);
 				} else{ 
-					localAxsis = 4;
-					aux = 80000; 
-					print ("Trash: " + aux);
+					pushOffset = 4;
+					pushForce = 80000; 
+					print ("Trash: " + pushForce);
 				}
 				// The side the force is applied on follows the trigger name: a name ending in "I"
 				// pushes at -x, any other at +x.
 				if(collider1.gameObject.name.EndsWith ("I")){
-					cont.rigidbody.AddForceAtPosition(new Vector3(0, 0, aux), new Vector3(cont.transform.position.x - localAxsis, cont.transform.position.y, cont.transform.position.z));
+					cont.rigidbody.AddForceAtPosition(new Vector3(0, 0, pushForce), new Vector3(cont.transform.position.x - pushOffset, cont.transform.position.y, cont.transform.position.z));
 				} else {
-					cont.rigidbody.AddForceAtPosition(new Vector3(0, 0, aux), new Vector3(cont.transform.position.x + localAxsis, cont.transform.position.y, cont.transform.position.z));
+					cont.rigidbody.AddForceAtPosition(new Vector3(0, 0, pushForce), new Vector3(cont.transform.position.x + pushOffset, cont.transform.position.y, cont.transform.position.z));
 				}
 				// Removing the trigger after the push stops the same obstacle from hitting the car
 				// twice.

@@ -148,7 +148,7 @@ public class TablaInventory : MonoBehaviour {
 		mode = newMode;
 		disposeTable();
 		switch(newMode) {
-			case "Cars": mostrarCarros(); break;
+			case Cars: mostrarCarros(); break;
 			case TablaInventory.Guns: mostrarArmas(); break;
 			case Gadgets: mostrarAccesorios(); break;
 		}
@@ -218,7 +218,7 @@ public class TablaInventory : MonoBehaviour {
 	
 	public void refreshInfo() {
 		
-		mode = "Cars";
+		mode = Cars;
 		disposeTable();
 		
 		
